@@ -1,0 +1,7 @@
+namespace ReservationPortal
+{
+    public partial class Default
+    {
+        protected global::System.Web.UI.WebControls.ListView PerformancesList;
+    }
+}
