@@ -1,0 +1,6 @@
+namespace ReservationPortal.Entities
+{
+    public interface IEntity
+    {
+    }
+}
