@@ -6,6 +6,7 @@ cd "$(dirname "$0")"
 dotnet build src/ReservationPortal.csproj -nologo -v q
 port=${PORT:-8080}
 tmp=$(mktemp -d)
+chmod 755 "$tmp"
 mkdir -p src/App_Data
 cat > "$tmp/nginx.conf" <<CONF
 daemon off;

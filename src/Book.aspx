@@ -29,7 +29,7 @@
                         <div>
                             Řada <%# Eval("RowIndex") %>:
                             <asp:Repeater runat="server" DataSource='<%# Eval("Seats") %>'>
-                                <ItemTemplate><span class="<%# (bool)Eval("IsReserved") ? "obsazeno" : "volne" %>"><%# Eval("SeatNumber") %></span></ItemTemplate>
+                                <ItemTemplate><span class="<%# (bool)Eval("IsReserved") ? "obsazeno" : "volne" %>"><%# Eval("SeatNumber") %></span> </ItemTemplate>
                             </asp:Repeater>
                         </div>
                     </ItemTemplate>

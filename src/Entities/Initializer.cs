@@ -39,8 +39,8 @@ namespace ReservationPortal.Entities
             // SeatsInRow also caps the seat numbers generated below. The seat loop relies on it
             // being larger than the biggest booking size of 4.
             cinemas[0] = new Cinema { Name = "Multikino ABC", Rows = 25, SeatsInRow = 18 };
-            // Sixteen rows is the smallest hall. Booking j is placed in row j, and j never exceeds
-            // 15, so every booking fits in this hall when rows are counted from zero.
+            // Sixteen rows is the smallest hall. Booking j is placed in row j + 1, and j never
+            // exceeds 14, so every booking fits in this hall, rows being counted from 1.
             cinemas[1] = new Cinema { Name = "Filmový klub komediantů", Rows = 16, SeatsInRow = 15 };
             context.Cinemas.Add(cinemas[0]);
             context.Cinemas.Add(cinemas[1]);
@@ -78,7 +78,7 @@ namespace ReservationPortal.Entities
                 context.Performances.Add(p);
 
                 // Gives 8 to 15 bookings per screening. The upper bound also limits the highest
-                // row used, since the row equals j.
+                // row used, since the row is j + 1.
                 int numReservations = r.Next(8) + 8;
                 for (int j = 0; j < numReservations; j++)
                 {
@@ -96,16 +96,16 @@ namespace ReservationPortal.Entities
                     // Booking size is 1 to 4 adjacent seats.
                     int size = r.Next(4) + 1;
                     // r.Next(n) excludes n, so startAt runs from 0 to SeatsInRow - size - 1.
-                    // Example: 15 seats and size 4 give startAt 0..10, so the seats run from 0..3
-                    // up to 10..13.
+                    // Seats are numbered from 1: 15 seats and size 4 give startAt 0..10, so the
+                    // seats run from 1..4 up to 11..14.
                     int startAt = r.Next(p.Cinema.SeatsInRow - size);
                     for (int k = 0; k < size; k++)
                     {
                         // Each seat sets its back-reference and is also added to the booking's
-                        // list, so both navigation sides agree before saving. Row j holds only
+                        // list, so both navigation sides agree before saving. Row j + 1 holds only
                         // this booking, so seats from different bookings in one screening never
                         // collide.
-                        reservation.Seats.Add(new Seat { Reservation = reservation, Number = k + startAt, Row = j });
+                        reservation.Seats.Add(new Seat { Reservation = reservation, Number = k + startAt + 1, Row = j + 1 });
                     }
                 }
             }
