@@ -92,10 +92,15 @@ namespace Stubs
         }
 
         /// <summary>
-        /// Calls the page's select method, its [QueryString] parameters read from the query string.
+        /// When the page is first shown, binds the control to what the page's select method returns,
+        /// its [QueryString] parameters read from the query string.
         /// </summary>
-        internal static IEnumerable Select(Control control, string selectMethod)
+        internal static void Select(Control control, string selectMethod, Action<IEnumerable> dataBind)
         {
+            if (control.Page.IsPostBack || selectMethod == null)
+            {
+                return;
+            }
             MethodInfo method = control.Page.GetType().GetMethod(selectMethod);
             object[] arguments = method.GetParameters()
                 .Select(p => p.IsDefined(typeof(QueryStringAttribute))
@@ -103,7 +108,7 @@ namespace Stubs
                     : throw new NotSupportedException(p.Name))
                 .ToArray();
             object result = method.Invoke(control.Page, arguments);
-            return result as IEnumerable ?? new[] { result };
+            dataBind(result as IEnumerable ?? new[] { result });
         }
     }
 
@@ -114,11 +119,7 @@ namespace Stubs
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (!Page.IsPostBack && SelectMethod != null)
-            {
-                DataSource = ModelBinding.Select(this, SelectMethod);
-                DataBind();
-            }
+            ModelBinding.Select(this, SelectMethod, data => { DataSource = data; DataBind(); });
         }
     }
 
@@ -129,11 +130,7 @@ namespace Stubs
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (!Page.IsPostBack && SelectMethod != null)
-            {
-                DataSource = ModelBinding.Select(this, SelectMethod);
-                DataBind();
-            }
+            ModelBinding.Select(this, SelectMethod, data => { DataSource = data; DataBind(); });
         }
     }
 
@@ -145,11 +142,7 @@ namespace Stubs
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (!Page.IsPostBack && SelectMethod != null)
-            {
-                DataSource = ModelBinding.Select(this, SelectMethod);
-                DataBind();
-            }
+            ModelBinding.Select(this, SelectMethod, data => { DataSource = data; DataBind(); });
         }
 
         /// <summary>
