@@ -94,8 +94,7 @@ namespace Stubs.Sqlite
     public class SqliteProviderManifest : DbXmlEnabledProviderManifest
     {
         const string Types = @"<ProviderManifest Namespace=""SQLite"" xmlns=""http://schemas.microsoft.com/ado/2006/04/edm/providermanifest""><Types>
-            <Type Name=""int"" PrimitiveTypeKind=""Int32"" /><Type Name=""bigint"" PrimitiveTypeKind=""Int64"" />
-            <Type Name=""bit"" PrimitiveTypeKind=""Boolean"" />
+            <Type Name=""int"" PrimitiveTypeKind=""Int32"" />
             <Type Name=""datetime"" PrimitiveTypeKind=""DateTime""><FacetDescriptions><Precision DefaultValue=""7"" Constant=""true"" /></FacetDescriptions></Type>
             <Type Name=""nvarchar"" PrimitiveTypeKind=""String""><FacetDescriptions><MaxLength Minimum=""1"" Maximum=""2147483647"" DefaultValue=""2147483647"" Constant=""false"" />
                 <Unicode DefaultValue=""true"" Constant=""true"" /><FixedLength DefaultValue=""false"" Constant=""true"" /></FacetDescriptions></Type>
