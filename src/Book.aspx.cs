@@ -52,7 +52,11 @@ namespace ReservationPortal
             var sw = new ReservationView();
             TryUpdateModel<ReservationView>(sw);
 
-            if (sw.CustomerName.Contains("xxx"))
+            if (sw.CustomerName == null)
+            {
+                ModelState.AddModelError("CustomerName", "Zadejte jméno!");
+            }
+            else if (sw.CustomerName.Contains("xxx"))
             {
                 ModelState.AddModelError("xxx", "Jméno obsahuje nepovolená slova!");
             }
@@ -108,8 +112,12 @@ namespace ReservationPortal
 
             var reservedSeats = performance.Reservations.SelectMany(r => r.Seats).ToList();
             
-            // This compares only against earlier reservations, so a seat listed twice in the same
-            // request does not count as a conflict.
+            // A seat listed twice in the same request would be saved twice.
+            if (seats.GroupBy(s => new { s.Row, s.Number }).Any(g => g.Count() > 1))
+            {
+                ModelState.AddModelError("Duplicate", "Sedadlo je vybráno vícekrát!");
+            }
+
             if (seats.Any(s => reservedSeats.Any(r => r.Number == s.Number && r.Row == s.Row)))
             {
                 ModelState.AddModelError("Conflict", "Vybraná sedadla si mezitím zarezervoval již někdo jiný!");//validujeme a v podstate si dam a error kdyz rezervace neni mozna -tedy porusi nam moznost integrity dat
@@ -144,8 +152,9 @@ namespace ReservationPortal
         private List<Seat> ExtractSeats(ReservationView view)
         {
             // Expects "row,number" pairs separated by ";", for example "2,5;2,6". A string that
-            // does not match yields an empty list, so int.Parse below only sees digits.
-            if (!Regex.IsMatch(view.SelectedSeats, @"^[0-9]+,[0-9]+(;[0-9]+,[0-9]+)*$"))
+            // does not match, or no string at all, yields an empty list, so int.Parse below only
+            // sees digits.
+            if (!Regex.IsMatch(view.SelectedSeats ?? "", @"^[0-9]+,[0-9]+(;[0-9]+,[0-9]+)*$"))
             {
                 ModelState.AddModelError("InvalidNumberFormat", "Neplatný formát definice sedadel!");
                 return new List<Seat>();

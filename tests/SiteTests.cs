@@ -123,6 +123,7 @@ namespace ReservationPortal.Tests
                 ("Jan Novák", "1;2", "Neplatný formát definice sedadel!"),
                 ("Jan Novák", "999,1", "Neplatná čísla vybraných sedadel!"),
                 ("Jan Novák", booked, "Vybraná sedadla si mezitím zarezervoval již někdo jiný!"),
+                ("Jan Novák", free + ";" + free, "Sedadlo je vybráno vícekrát!"),
                 ("", free, "Zadejte jméno!"),
             })
             {
