@@ -49,14 +49,14 @@ namespace ReservationPortal
 
         public void SubmitForm_InsertItem()
         {
-            var sw = new ReservationView();
-            TryUpdateModel<ReservationView>(sw);
+            var reservationView = new ReservationView();
+            TryUpdateModel<ReservationView>(reservationView);
 
-            if (sw.CustomerName == null)
+            if (reservationView.CustomerName == null)
             {
                 ModelState.AddModelError("CustomerName", "Zadejte jméno!");
             }
-            else if (sw.CustomerName.Contains("xxx"))
+            else if (reservationView.CustomerName.Contains("xxx"))
             {
                 ModelState.AddModelError("xxx", "Jméno obsahuje nepovolená slova!");
             }
@@ -71,7 +71,7 @@ namespace ReservationPortal
                 // Reservations are loaded again inside the lock so the conflict check sees
                 // bookings saved by earlier requests.
                 Performance performance = GetPerformanceWithSeats(context);
-                List<Seat> seats = ExtractSeats(sw);
+                List<Seat> seats = ExtractSeats(reservationView);
                 // Both ExtractSeats and ValidateSeats only add model errors and never throw, so
                 // one IsValid check below covers every failure.
                 ValidateSeats(seats, performance);
@@ -81,8 +81,8 @@ namespace ReservationPortal
                     var reservation = new Reservation()
                     {
                         CreatedDate = DateTime.UtcNow,
-                        CustomerName = sw.CustomerName,
-                        Address = sw.Address,
+                        CustomerName = reservationView.CustomerName,
+                        Address = reservationView.Address,
                         PerformanceId = PerformanceId,
                         Seats = seats
                     };

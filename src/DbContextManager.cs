@@ -29,9 +29,9 @@ namespace ReservationPortal
         /// <summary>
         /// A context must not be used after the request completes, since it is disposed here.
         /// </summary>
-        private static void DisposeContexts(HttpContext obj)
+        private static void DisposeContexts(HttpContext httpContext)
         {
-            var contexts = obj.Items["DbContext"] as List<ReservationDbContext>;
+            var contexts = httpContext.Items["DbContext"] as List<ReservationDbContext>;
 
             if (contexts != null)
             {

@@ -57,13 +57,13 @@ namespace ReservationPortal.Entities
             int numPerformances = r.Next(10) + 10;
             for (int i = 0; i < numPerformances; i++)
             {
-                DateTime tomorrow = DateTime.Today;
+                DateTime day = DateTime.Today;
                 // Integer division pairs screenings by day. i = 0 and 1 fall tomorrow, i = 2 and 3
                 // the day after, so 19 screenings span 10 days.
-                tomorrow = tomorrow.AddDays(i/2+1);
+                day = day.AddDays(i/2+1);
                 // Even i starts at 16:00 and odd i at 20:00 (i % 2 * 4 + 16). Each screening lasts
                 // two hours, so the pair for one day never overlaps.
-                DateTime date = tomorrow.AddHours(i%2*4+16);
+                DateTime date = day.AddHours(i%2*4+16);
                 // The cinema index uses the same i % 2 as the start hour, so cinema 0 always has
                 // the 16:00 slot and cinema 1 the 20:00 slot. Films cycle on i % 3 independently,
                 // so a film changes hall from one round to the next.
