@@ -160,13 +160,11 @@ namespace ReservationPortal
                 return new List<Seat>();
             }
 
-            var allInputs = view.SelectedSeats
+            return view.SelectedSeats
                 .Split(';')
                 .Select(i => i.Split(','))
                 .Select(p => new Seat() { Row = int.Parse(p[0]), Number = int.Parse(p[1]) })
                 .ToList();
-
-            return allInputs;
         }
     }
 }

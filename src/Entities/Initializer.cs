@@ -57,10 +57,9 @@ namespace ReservationPortal.Entities
             int numPerformances = r.Next(10) + 10;
             for (int i = 0; i < numPerformances; i++)
             {
-                DateTime day = DateTime.Today;
                 // Integer division pairs screenings by day. i = 0 and 1 fall tomorrow, i = 2 and 3
                 // the day after, so 19 screenings span 10 days.
-                day = day.AddDays(i/2+1);
+                DateTime day = DateTime.Today.AddDays(i/2+1);
                 // Even i starts at 16:00 and odd i at 20:00 (i % 2 * 4 + 16). Each screening lasts
                 // two hours, so the pair for one day never overlaps.
                 DateTime date = day.AddHours(i%2*4+16);
